@@ -51,6 +51,9 @@ namespace ASP {
                 }
                 catch(System.Threading.ThreadAbortException) {
                     // Ignore: the throw happens on purpose and should not be logged
+                    // The abort is reset, not raised again: on Mono a pending abort could land later,
+                    // outside the pipeline, and fail the server's next request.
+                    Thread.ResetAbort ();
                     return;
                 }
             }
