@@ -11,7 +11,7 @@ namespace System.Web.Configuration
 		public virtual void ConfigureBrowserCapabilities(NameValueCollection headers, HttpBrowserCapabilities browserCaps)
 		{
 			// Mono shares one dictionary among all requests of a user agent: work on a copy.
-			browserCaps.Capabilities = browserCaps.Capabilities == null ? new Hashtable() : new Hashtable(browserCaps.Capabilities);
+			browserCaps.Capabilities = new Hashtable(browserCaps.Capabilities);
 
 			// The empty header name stands for the User-Agent header.
 			Hashtable matchedHeaders = new Hashtable();
