@@ -124,11 +124,14 @@ namespace ASP {
                         // This well-known SID names the local Users group and does not depend on
                         // the system language, unlike the group name.
                         SecurityIdentifier usersSid = new SecurityIdentifier ("S-1-5-32-545"); // BUILTIN\Users
+                        // Items in the folder are opened up only to the user that created them, so no
+                        // user can read or change another process's temporary files.
+                        SecurityIdentifier creatorOwnerSid = new SecurityIdentifier ("S-1-3-0"); // CREATOR OWNER
                         try {
+                            // for the folder itself: users may add files and folders to it
+                            tempDirSec.AddAccessRule (new FileSystemAccessRule (usersSid, FileSystemRights.Write, InheritanceFlags.None, PropagationFlags.None, AccessControlType.Allow));
                             // for files
-                            tempDirSec.AddAccessRule (new FileSystemAccessRule (usersSid, FileSystemRights.FullControl, InheritanceFlags.None, PropagationFlags.NoPropagateInherit | PropagationFlags.InheritOnly, AccessControlType.Allow));
-                            // for the folder itself
-                            tempDirSec.AddAccessRule (new FileSystemAccessRule (usersSid, FileSystemRights.FullControl, InheritanceFlags.ContainerInherit | InheritanceFlags.ObjectInherit, PropagationFlags.NoPropagateInherit | PropagationFlags.InheritOnly, AccessControlType.Allow));
+                            tempDirSec.AddAccessRule (new FileSystemAccessRule (creatorOwnerSid, FileSystemRights.FullControl, InheritanceFlags.ContainerInherit | InheritanceFlags.ObjectInherit, PropagationFlags.NoPropagateInherit | PropagationFlags.InheritOnly, AccessControlType.Allow));
                             // Both rules reach disk only through this single call, so a failure
                             // leaves the folder's existing ACL unchanged.
                             tempDir.SetAccessControl (tempDirSec);
