@@ -1,4 +1,4 @@
-SOURCES = $(wildcard 001_ASP/src/*.cs 002_ASP/src/*.cs src/*.cs stubs/*.cs)
+SOURCES = $(wildcard src/*.cs stubs/*.cs)
 
 all: web/bin/Backend.dll
 
