@@ -39,13 +39,11 @@ namespace ASP
 				// Get the normalized UserAgent
 				string userAgent = browserCaps[string.Empty];
 
-				bool isMatch;
 				RegexWorker worker = new RegexWorker(browserCaps);
 
 				// The pattern needs "eMill" at the very start followed by a parenthesised section,
 				// as in the sample string above; on no match nothing is added to caps.
-				isMatch = worker.ProcessRegex(userAgent, @"^eMill[^(]*\(.*\)");
-				if (!isMatch)
+				if (!worker.ProcessRegex(userAgent, @"^eMill[^(]*\(.*\)"))
 				{
 					return false;
 				}

@@ -44,10 +44,9 @@ namespace ASP {
             // readable message that states the limit instead of the stock error page.
             if (Request.ContentLength > intMaxRequestInBytes) {
                 try {
-                    ApplicationException fbx = new ApplicationException(string.Format(Resource.GetString("ErrRequestMaxLengthExceededFmt"), ByteUnit.ToString(intMaxRequestInBytes)));
                     // The redirect ends the response by aborting the thread, which the catch below
                     // absorbs so the rest of this handler is skipped.
-                    Common.RedirectDefaultError(fbx);
+                    Common.RedirectDefaultError(new ApplicationException(string.Format(Resource.GetString("ErrRequestMaxLengthExceededFmt"), ByteUnit.ToString(intMaxRequestInBytes))));
                 }
                 catch(System.Threading.ThreadAbortException) {
                     // Ignore: the throw happens on purpose and should not be logged
