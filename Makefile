@@ -8,7 +8,7 @@ obj/eMill.Resources.Resource.resources: src/Resource.resx
 
 web/bin/Backend.dll: $(SOURCES) obj/eMill.Resources.Resource.resources
 	mkdir -p web/bin
-	mcs -target:library -nowarn:436 -out:$@ -r:System.Web -r:System.Configuration -r:System.Data \
+	mcs -target:library -nowarn:436 -out:$@ -r:System.Web -r:System.Configuration \
 		-resource:obj/eMill.Resources.Resource.resources $(SOURCES)
 
 run: all

@@ -1,7 +1,5 @@
 using System;
 using System.Configuration;
-using System.Data;
-using System.Diagnostics;
 using System.Globalization;
 using System.IO;
 using System.Security.AccessControl;
@@ -9,7 +7,6 @@ using System.Security.Principal;
 using System.Threading;
 using System.Web;
 using System.Web.Configuration;
-using System.Web.SessionState;
 
 using ActivePlus.Text;
 
